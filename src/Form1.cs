@@ -13,6 +13,43 @@ namespace TrainingSW2018
 {
     public partial class Form1 : Form
     {
+        private string CADSoftware, CourseAbbriviation, TheAppPathFolder, CADSoftwareRelease, CADSoftwareAbbreviation;
+        private string BundleName1, BundleName2, BundleName3, BundleName4, BundleName5, BundleName6;
+        private string SingleCourseName1, SingleCourseName2, SingleCourseName3, SingleCourseName4, SingleCourseName5,
+            SingleCourseName6, SingleCourseName7, SingleCourseName8, SingleCourseName9, SingleCourseName10,
+            SingleCourseName11, SingleCourseName12, SingleCourseName13, SingleCourseName14, SingleCourseName15;
+        private string Bundle1, Bundle2, Bundle3, Bundle4, Bundle5, Bundle6;
+        private string SingleCourseCode1, SingleCourseCode2, SingleCourseCode3, SingleCourseCode4, SingleCourseCode5,
+            SingleCourseCode6, SingleCourseCode7, SingleCourseCode8, SingleCourseCode9, SingleCourseCode10,
+            SingleCourseCode11, SingleCourseCode12, SingleCourseCode13, SingleCourseCode14, SingleCourseCode15;
+        private string CDCheckFile, ThisPath, AppPath, CommonAppPath, TheCourseName, OldCourseName, PotentialCourseName;
+        private string InstallationCode, AuthorizationCode, TheRegKeyTestCode, TheProductKey, SingleCourseCode;
+        private string TheRegistrationKey, TheRegistrationKey1, TheRegistrationKey2, TheRegistrationKey3,
+            TheRegistrationKey4, TheRegistrationKey5, TheRegistrationKey6, TheRegistrationKey7, TheRegistrationKey8,
+            TheRegistrationKey9, TheRegistrationKey10, TheRegistrationKey11, TheRegistrationKey12,
+            TheRegistrationKey13, TheRegistrationKey14, TheRegistrationKey15;
+        private string TheDate, FormLocation, CDDrive, ControlVisibility, InstallDriveLetter, ComputerName;
+        private int MaxNumSingle, TotalMovieTime, CurrentMovieTime, InstantMovieTimeSliderButton;
+        private int WatchFromHistoryList, StaticPlay, BackButtonClick, HistoryCount, DeleteCount, TheMasterIndex;
+        private int TrialMode, StartTheCourseClicked, LLFlag;
+        private int SpeedButtonMouseOffset, SpeedBarCursorX, VolumeButtonMouseOffset, VolumeBarCursorX, MovieSliderMouseOffset;
+        private bool CourseInstalled, WorkOnline, SpeedButtonMouseDown, VolumeButtonMouseDown, MovieSliderButtonMouseDown;
+        private bool Course1_OKStatus, Course2_OKStatus, Course3_OKStatus, Course4_OKStatus, Course5_OKStatus,
+            Course6_OKStatus, Course7_OKStatus, Course8_OKStatus, Course9_OKStatus, Course10_OKStatus,
+            Course11_OKStatus, Course12_OKStatus, Course13_OKStatus, Course14_OKStatus, Course15_OKStatus;
+        private ZipEvents _m_events;
+        private System.Net.WebClient _wc;
+
+        private const int WM_HOTKEY = 0x312;
+        private const int MOD_ALT = 0x1;
+        private const int MOD_CONTROL = 0x2;
+
+        [DllImport("user32.dll")]
+        private static extern bool RegisterHotKey(IntPtr hWnd, int id, int fsModifiers, Keys vk);
+
+        [DllImport("user32.dll")]
+        private static extern bool UnregisterHotKey(IntPtr hWnd, int id);
+
         public Form1()
         {
             // Handlers are attached before InitializeComponent, so they are in place before the
@@ -382,6 +419,141 @@ namespace TrainingSW2018
                 ShortCutKeyPanel.Visible = false;
             else
                 ShortCutKeyPanel.Visible = true;
+        }
+
+        /// <summary>
+        /// The folder the program runs from, without a trailing separator.
+        /// </summary>
+        private string App_Path()
+        {
+            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+        }
+
+        /// <summary>
+        /// The course lies beside the program in Support: the lessons are the files in
+        /// Support\Movies, and Support\Control\MasterIndex.txt holds the last lesson watched.
+        /// </summary>
+        private void StartTheCourse()
+        {
+            if (System.IO.Directory.Exists(ThisPath + @"\Support"))
+            {
+                AppPath = ThisPath;
+                foreach (string Movie in System.IO.Directory.GetFiles(AppPath + @"\Support\Movies"))
+                    LessonListBox.Items.Add(System.IO.Path.GetFileName(Movie));
+
+                if (System.IO.File.Exists(AppPath + @"\Support\Control\MasterIndex.txt"))
+                    TheMasterIndex = Conversions.ToInteger(System.IO.File.ReadAllLines(AppPath + @"\Support\Control\MasterIndex.txt")[0]);
+                if (TheMasterIndex < LessonListBox.Items.Count)
+                    LessonListBox.SelectedIndex = TheMasterIndex;
+            }
+
+            Location = TrainingSW2018.My.MySettingsProperty.Settings.Form_Location;
+
+            // The IDs are the cases in WndProc.
+            _ = RegisterHotKey(Handle, 100, MOD_CONTROL | MOD_ALT, Keys.P);
+            _ = RegisterHotKey(Handle, 200, MOD_CONTROL | MOD_ALT, Keys.N);
+            _ = RegisterHotKey(Handle, 300, MOD_CONTROL | MOD_ALT, Keys.B);
+            _ = RegisterHotKey(Handle, 400, MOD_CONTROL | MOD_ALT, Keys.Left);
+            _ = RegisterHotKey(Handle, 500, MOD_CONTROL | MOD_ALT, Keys.Right);
+        }
+
+        private void SaveFormLocation()
+        {
+            TrainingSW2018.My.MySettingsProperty.Settings.Form_Location = Location;
+        }
+
+        /// <summary>
+        /// Writes each item of the combo box to the file, one a line.
+        /// </summary>
+        private void SaveComboBox(ComboBox TheComboBox, string TheFile)
+        {
+            string[] Lines = new string[TheComboBox.Items.Count];
+            for (int Index = 0; Index < Lines.Length; Index++)
+                Lines[Index] = Conversions.ToString(TheComboBox.Items[Index]);
+            System.IO.File.WriteAllLines(TheFile, Lines);
+        }
+
+        /// <summary>
+        /// Starts the selected lesson, or pauses and resumes it when it is already in the player.
+        /// </summary>
+        private void PlayButtonWasClicked()
+        {
+            if (LessonListBox.SelectedIndex < 0)
+                return;
+
+            string TheMovie = AppPath + @"\Support\Movies\" + Conversions.ToString(LessonListBox.SelectedItem);
+            if ((MoviePlayer.URL ?? "") != TheMovie)
+                MoviePlayer.URL = TheMovie;
+            else if (MoviePlayer.playState == WMPLib.WMPPlayState.wmppsPlaying)
+                MoviePlayer.Ctlcontrols.pause();
+            else
+                MoviePlayer.Ctlcontrols.play();
+        }
+
+        private void NextButtonWasClicked()
+        {
+            if (LessonListBox.SelectedIndex < LessonListBox.Items.Count - 1)
+            {
+                LessonListBox.SelectedIndex += 1;
+                PlayButtonWasClicked();
+            }
+        }
+
+        private void BackButtonWasClicked()
+        {
+            if (LessonListBox.SelectedIndex > 0)
+            {
+                LessonListBox.SelectedIndex -= 1;
+                PlayButtonWasClicked();
+            }
+        }
+
+        private void StepLessonBack()
+        {
+            MoviePlayer.Ctlcontrols.currentPosition -= 5;
+        }
+
+        private void StepLessonForward()
+        {
+            MoviePlayer.Ctlcontrols.currentPosition += 5;
+        }
+
+        private void ButtonClick()
+        {
+            Interaction.Beep();
+        }
+
+        private void Form1_Resize(object sender, EventArgs e)
+        {
+            ShortCutKeyPanel.Location = new Point((ClientSize.Width - ShortCutKeyPanel.Width) / 2, (ClientSize.Height - ShortCutKeyPanel.Height) / 2);
+        }
+
+        private void Form1_ResizeEnd(object sender, EventArgs e)
+        {
+            SaveFormLocation();
+        }
+
+        private void LessonListBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            TheMasterIndex = LessonListBox.SelectedIndex;
+        }
+
+        private void PlayButton_Click(object sender, EventArgs e)
+        {
+            ButtonClick();
+            PlayButtonWasClicked();
+        }
+
+        private void NextButton_Click(object sender, EventArgs e)
+        {
+            ButtonClick();
+            NextButtonWasClicked();
+        }
+
+        private void BackButton_Click(object sender, EventArgs e)
+        {
+            ButtonClick();
+            BackButtonWasClicked();
         }
     }
 }
