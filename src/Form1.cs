@@ -481,7 +481,7 @@ namespace TrainingSW2018
             if (LessonListBox.SelectedIndex < 0)
                 return;
 
-            string TheMovie = AppPath + @"\Support\Movies\" + Conversions.ToString(LessonListBox.SelectedItem);
+            string TheMovie = LessonMovie();
             if ((MoviePlayer.URL ?? "") != TheMovie)
                 MoviePlayer.URL = TheMovie;
             else if (MoviePlayer.playState == WMPLib.WMPPlayState.wmppsPlaying)
@@ -490,12 +490,20 @@ namespace TrainingSW2018
                 MoviePlayer.Ctlcontrols.play();
         }
 
+        /// <summary>
+        /// The movie file of the selected lesson.
+        /// </summary>
+        private string LessonMovie()
+        {
+            return AppPath + @"\Support\Movies\" + Conversions.ToString(LessonListBox.SelectedItem);
+        }
+
         private void NextButtonWasClicked()
         {
             if (LessonListBox.SelectedIndex < LessonListBox.Items.Count - 1)
             {
                 LessonListBox.SelectedIndex += 1;
-                PlayButtonWasClicked();
+                MoviePlayer.URL = LessonMovie();
             }
         }
 
@@ -504,7 +512,7 @@ namespace TrainingSW2018
             if (LessonListBox.SelectedIndex > 0)
             {
                 LessonListBox.SelectedIndex -= 1;
-                PlayButtonWasClicked();
+                MoviePlayer.URL = LessonMovie();
             }
         }
 
