@@ -372,10 +372,9 @@ namespace TrainingSW2018
             // given at registration.
             if (m.Msg == WM_HOTKEY)
             {
-                IntPtr ID = m.WParam;
                 // The ID is matched as text, so the case labels must be the decimal form of the
                 // registered IDs.
-                switch (ID.ToString())
+                switch (m.WParam.ToString())
                 {
                     case "100":
                         {
